@@ -15,5 +15,6 @@ public class Movement : MonoBehaviour
         // Step is 0.7 units per second, about 0.0117 units at 60 fps.
         Vector3 movePos = gameObject.transform.position;
         movePos.x = movePos.x - 0.7f * Time.deltaTime;
+        gameObject.transform.position = movePos;
     }
 }
