@@ -13,7 +13,7 @@ public class pipe_controller : MonoBehaviour
     /// </summary>
     bool canBroke = true;
     bool canSwitch;
-    float a;
+    float camZ;
     Transform cam;
     float currentV;
 
@@ -36,7 +36,7 @@ public class pipe_controller : MonoBehaviour
         {
             // currentV must persist between frames, or SmoothDamp loses its speed. The camera
             // eases to z = -5 over about half a second.
-            a = Mathf.SmoothDamp(cam.position.z, -5, ref currentV, 0.5f);
+            camZ = Mathf.SmoothDamp(cam.position.z, -5, ref currentV, 0.5f);
             CamSwitch();
         }
 
@@ -100,7 +100,7 @@ public class pipe_controller : MonoBehaviour
     public void CamSwitch()
     {
         // Also moves the camera's x and y back to 0.
-        cam.position = new Vector3(0, 0, a);
+        cam.position = new Vector3(0, 0, camZ);
     }
     
 }
